@@ -1,0 +1,4 @@
+/// Where cloud save runs.
+public static class CloudSave_Config {
+	public static string cloudSaveSceneName = "cloudSave";
+}
