@@ -51,6 +51,7 @@ public class MUI_CreateTextShadow : MonoBehaviour
 		GameObject newObject = (GameObject)Instantiate(gameObject ,  transform.position, transform.rotation);
 		newObject.transform.parent = gameObject.transform;
 		newObject.name = "Shadow";
+		shadowObject = newObject;
 		Component comp;
 	
 		comp = newObject.GetComponent<MUI_CreateTextShadow>();

@@ -148,6 +148,7 @@ namespace UnityEngine {
 	[Serializable]
 	public class AnimationCurve {
 		public Keyframe[] keys;
+		public AnimationCurve() : this(new Keyframe[0]) { }
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
 		// Hermite interpolation between keys, clamped outside the key range.

@@ -187,6 +187,7 @@ namespace UnityEngine {
 
 		public T AddComponent<T>() where T : Component {
 			T c = (T)Activator.CreateInstance(typeof(T), true);
+			if (c is MonoBehaviour) Serializer.FillDefaults(c);
 			Attach(c);
 			return c;
 		}
@@ -295,6 +296,18 @@ namespace UnityEngine {
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 					if (!f.IsNotSerialized && !f.IsInitOnly) f.SetValue(to, Remap(f.GetValue(from), map));
+		}
+
+		// As the inspector leaves them: empty arrays and strings, new instances of serializable classes.
+		internal static void FillDefaults(Object o) {
+			for (Type t = o.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)) {
+					if (f.IsNotSerialized || f.IsInitOnly || f.GetValue(o) != null) continue;
+					Type ft = f.FieldType;
+					if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft == typeof(string)) f.SetValue(o, string.Empty);
+					else if (ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(o, Activator.CreateInstance(ft));
+				}
 		}
 
 		internal static object Remap(object value, Dictionary<Object, Object> map) {

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public static class OpenUrl {
+	public static void Open(string url) {
+		Application.OpenURL(url);
+	}
+}

@@ -1,0 +1,4 @@
+/// Checkbox states kept by MUI_data.
+public enum eCheck {
+	showRightSide,
+}

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+// Plays the host: clears the scene, runs frames, taps the screen.
+public static class Host {
+	public static void NewScene() {
+		SceneManager.LoadScene("test");
+		EngineLoop.Frame(0.02f);
+		EngineLoop.Logged.Clear();
+		Time.timeScale = 1;
+	}
+
+	public static void Frames(int n, float dt = 0.02f) {
+		for (int i = 0; i < n; i++) EngineLoop.Frame(dt);
+	}
+
+	public static GameObject Make(string name, Transform parent = null) {
+		GameObject go = new GameObject(name);
+		if (parent) go.transform.parent = parent;
+		return go;
+	}
+
+	// A camera at z -10 looking along +z, 5 units half-height, and the MUI input that uses it.
+	public static MUI_Input Input() {
+		Camera cam = Make("Camera").AddComponent<Camera>();
+		cam.transform.position = new Vector3(0, 0, -10);
+		MUI_Input input = Make("Input").AddComponent<MUI_Input>();
+		input.cam = cam;
+		return input;
+	}
+
+	// A press and release on the screen point over the world point (x, y).
+	public static void Tap(float x, float y) {
+		Vector3 screen = new Vector3(Screen.width / 2f + x * Screen.height / 10f, Screen.height / 2f + y * Screen.height / 10f, 0);
+		UnityEngine.Input.HostSetMouse(screen, true);
+		EngineLoop.Frame(0.02f);
+		UnityEngine.Input.HostSetMouse(screen, false);
+		EngineLoop.Frame(0.02f);
+	}
+}
+
+// Records the messages it receives.
+public class Recorder : MonoBehaviour {
+	public List<string> got = new List<string>();
+	void Click() { got.Add("Click"); }
+	void Ping() { got.Add("Ping"); }
+	void PingArg(object value) { got.Add("Ping " + value); }
+}
