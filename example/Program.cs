@@ -12,6 +12,7 @@ public static class Program {
 		loading.transform.parent = app.transform;
 		GameObject steam = new GameObject("SteamNotInitializedWindow");
 		steam.SetActive(false);
+		new GameObject("IAPManager").AddComponent<IAPManager>();
 		StartApplication start = app.AddComponent<StartApplication>();
 		start.loadingText = loading;
 		start.steamNotInitializedWindow = steam;

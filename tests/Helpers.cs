@@ -47,3 +47,36 @@ public class Recorder : MonoBehaviour {
 	void Ping() { got.Add("Ping"); }
 	void PingArg(object value) { got.Add("Ping " + value); }
 }
+
+public static class Shop {
+	// A new player, and a new IAPManager whose store has answered its initialisation.
+	public static IAPManager Fresh(bool initializationFails = false) {
+		Host.NewScene();
+		PlayerPrefs.DeleteAll();
+		EngineLoop.Logged.Clear();
+		Player.Load();
+		if (IAPManager.Instance()) Object.Destroy(IAPManager.Instance().gameObject);
+		UnityEngine.Purchasing.UnityPurchasing.HostAnswerPaid = false;
+		UnityEngine.Purchasing.UnityPurchasing.HostInitializationFails = initializationFails;
+		IAPManager m = new GameObject("IAPManager").AddComponent<IAPManager>();
+		EngineLoop.Frame(0.02f);
+		UnityEngine.Purchasing.UnityPurchasing.HostInitializationFails = false;
+		return m;
+	}
+
+	// A shop button for the sku, with a name, description, info and price text and an icon.
+	public static IAP_click_Purchase Button(string sku, bool preview = false) {
+		GameObject b = Host.Make("Button " + sku);
+		b.SetActive(false);
+		IAP_click_Purchase p = b.AddComponent<IAP_click_Purchase>();
+		p.sku = sku;
+		p.boostersTokensPreview = preview;
+		p.setNameText = Host.Make("Name", b.transform).AddComponent<TextMesh>();
+		p.setDescriptionTextLong = Host.Make("Desc", b.transform).AddComponent<TextMesh>();
+		p.setInfoTextLong = Host.Make("Info", b.transform).AddComponent<TextMesh>();
+		p.setPriceText = Host.Make("Price", b.transform).AddComponent<TextMesh>();
+		p.iconObject = Host.Make("Icon", b.transform);
+		p.iconObject.AddComponent<Renderer>();
+		return p;
+	}
+}

@@ -1,4 +1,4 @@
-// Stand-in for the store's billing API (Unity IAP): there is no store here.
+// Stand-in for the store's billing API (Unity IAP): there is no store here. It answers at the start of the next frame.
 // Initialisation gives the listener the products it was configured with; every purchase is answered as failed (unpaid)
 // unless the host (a test's own call) sets HostAnswerPaid; the receipt validator refuses every receipt, as it holds no key.
 using System;
@@ -68,6 +68,10 @@ namespace UnityEngine.Purchasing {
 		public static bool HostInitializationFails;
 
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder) {
+			EngineLoop.nextFrame.Add(() => Answer(listener, builder));
+		}
+
+		static void Answer(IStoreListener listener, ConfigurationBuilder builder) {
 			if (HostInitializationFails) { listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable); return; }
 			List<Product> products = new List<Product>();
 			foreach (ProductDefinition d in builder.definitions) products.Add(new Product { definition = d });
@@ -84,6 +88,10 @@ namespace UnityEngine.Purchasing {
 			public StoreController(IStoreListener listener, Product[] all) { this.listener = listener; products = new ProductCollection { all = all }; }
 
 			public void InitiatePurchase(string productId) {
+				EngineLoop.nextFrame.Add(() => Answer(productId));
+			}
+
+			void Answer(string productId) {
 				Product p = Array.Find(products.all, x => x.definition.id == productId);
 				if (p == null) { listener.OnPurchaseFailed(new Product { definition = new ProductDefinition { id = productId } }, PurchaseFailureReason.ProductUnavailable); return; }
 				if (!HostAnswerPaid) { listener.OnPurchaseFailed(p, PurchaseFailureReason.PaymentDeclined); return; }

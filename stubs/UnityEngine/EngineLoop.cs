@@ -6,6 +6,8 @@ namespace UnityEngine {
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		internal static string sceneToLoad;
+		// Answers of outside services, delivered at the start of the next frame.
+		internal static readonly List<System.Action> nextFrame = new List<System.Action>();
 
 		// What the game logged (errors start with "Error: ").
 		public static readonly List<string> Logged = new List<string>();
@@ -19,6 +21,9 @@ namespace UnityEngine {
 			Time.time += Time.deltaTime;
 			Time.unscaledTime += deltaTime;
 			Input.BeginFrame();
+			System.Action[] answers = nextFrame.ToArray();
+			nextFrame.Clear();
+			foreach (System.Action a in answers) a();
 			List<MonoBehaviour> live = Behaviours();
 			foreach (MonoBehaviour mb in live)
 				if (!mb.started && Live(mb)) { mb.started = true; mb.Call("Start"); }
