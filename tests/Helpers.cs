@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 // Plays the host: clears the scene, runs frames, taps the screen.
 public static class Host {
 	public static void NewScene() {
-		SceneManager.LoadScene("test");
-		EngineLoop.Frame(0.02f);
+		EngineLoop.HostLoadScene("test");
 		EngineLoop.Logged.Clear();
 		Time.timeScale = 1;
 	}
@@ -77,6 +75,59 @@ public static class Shop {
 		p.setPriceText = Host.Make("Price", b.transform).AddComponent<TextMesh>();
 		p.iconObject = Host.Make("Icon", b.transform);
 		p.iconObject.AddComponent<Renderer>();
+		return p;
+	}
+}
+
+public static class Base {
+	public static MUI_DialogWindow dialog;
+
+	// A new player and a base scene with its message box and radio.
+	public static void Fresh() {
+		Host.NewScene();
+		PlayerPrefs.DeleteAll();
+		Player.Load();
+		Player.structures[2] = 2;
+		Player.pilotsInBarrack = 5;
+		Radio.Stop();
+		GameObject box = Host.Make("MessageBox");
+		box.SetActive(false);
+		dialog = Host.Make("Dialog").AddComponent<MUI_DialogWindow>();
+		dialog.textMesh = new[] { Host.Make("Text", dialog.transform).AddComponent<TextMesh>() };
+		dialog.button = new[] { Host.Make("Ok", dialog.transform), Host.Make("Gold", dialog.transform) };
+		dialog.picture = Host.Make("Picture", dialog.transform);
+		dialog.picture.AddComponent<Renderer>();
+		dialog.gameObject.SetActive(false);
+		box.AddComponent<MessageBox>().window = dialog;
+		box.SetActive(true);
+		Host.Make("Radio").AddComponent<Radio>();
+	}
+
+	public static string Shown() { return dialog.gameObject.activeSelf ? dialog.textMesh[0].text : null; }
+
+	public static TextMesh Text(string name, Transform parent) { return Host.Make(name, parent).AddComponent<TextMesh>(); }
+
+	// A plane prefab of the hangar's shop.
+	public static GameObject Plane(string prefabID, int price, params ePilotSkill[] seats) {
+		GameObject p = Host.Make(prefabID);
+		PlaneBody body = p.AddComponent<PlaneBody>();
+		body.price = price;
+		body.pilotType = seats;
+		p.AddComponent<Renderer>();
+		return p;
+	}
+
+	public static PlayerPlanes Hangar(params GameObject[] shopPlanes) {
+		PlayerPlanes h = Host.Make("Hangar").AddComponent<PlayerPlanes>();
+		h.shopPlanes = shopPlanes;
+		h.planeSpot = Host.Make("Spot").transform;
+		return h;
+	}
+
+	public static PlayerPlane Own(string prefabID) {
+		Player.AddInAppPlayerPlane(prefabID);
+		PlayerPlane p = Player.GetPlayerPlane(prefabID);
+		p.fromIAP = false;
 		return p;
 	}
 }

@@ -73,6 +73,13 @@ namespace UnityEngine {
 			objects.Remove(go);
 		}
 
+		// The host's: loads a scene at once, outside a frame.
+		public static void HostLoadScene(string name) {
+			sceneToLoad = name;
+			DestroyQueued();
+			LoadScene();
+		}
+
 		static void LoadScene() {
 			SceneName = sceneToLoad;
 			sceneToLoad = null;

@@ -70,6 +70,7 @@ namespace UnityEngine {
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 
 		internal virtual void OnCloned(Dictionary<Object, Object> map) { }

@@ -13,7 +13,8 @@ namespace UnityEngine {
 		// The first read after a shared material was assigned gives this renderer its own copy.
 		public Material material {
 			get {
-				if (!instanced && shared) shared = new Material(shared);
+				if (!shared) shared = new Material();
+				else if (!instanced) shared = new Material(shared);
 				instanced = true;
 				return shared;
 			}

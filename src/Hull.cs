@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// A plane's hull.
+public class Hull : MonoBehaviour {
+	public float armor = 1;
+}

@@ -1,0 +1,6 @@
+/// A pilot's state; the number picks the translation key tPilotState_n.
+public enum ePilotState {
+	ready,
+	inPlane,
+	wounded,
+}
