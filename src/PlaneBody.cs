@@ -5,6 +5,10 @@ using UnityEngine;
 /// renderers as _Color0.._Color5, with the map and decal ids as _MapA, _MapB, _Decal0.._Decal5.
 /// </summary>
 public class PlaneBody : MonoBehaviour {
+	public float speed;
+	/// Engine power, 1 at cruise; above 1 the engine is overdriven.
+	public float throttle = 1;
+	public PlaneSmoke smoke;
 	/// One entry per seat.
 	public ePilotSkill[] pilotType;
 	public Texture icon;
@@ -16,6 +20,10 @@ public class PlaneBody : MonoBehaviour {
 	public float overdrive;
 	public float turnSpeed;
 	public PlaneColorSetup colorSetup;
+
+	public float GetTrottle() {
+		return throttle;
+	}
 
 	string PrefabID() {
 		return gameObject.name.Replace("(Clone)", "");

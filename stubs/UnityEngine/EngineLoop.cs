@@ -58,6 +58,7 @@ namespace UnityEngine {
 				if (go) DestroyTree(go, true);
 				else if (c) {
 					if (c is MonoBehaviour && c.gameObject.activeInHierarchy) ((MonoBehaviour)c).Call("OnDisable");
+					if (c is MonoBehaviour) ((MonoBehaviour)c).Call("OnDestroy");
 					c.destroyed = true;
 					c.gameObject.components.Remove(c);
 				} else o.destroyed = true;
@@ -68,7 +69,10 @@ namespace UnityEngine {
 			if (top && go.activeInHierarchy) go.ActivationChanged(false);
 			foreach (Transform child in go.transform.children.ToArray()) DestroyTree(child.gameObject, false);
 			if (top && go.transform.parent) go.transform.parent.children.Remove(go.transform);
-			foreach (Component c in go.components) c.destroyed = true;
+			foreach (Component c in go.components) {
+				if (c is MonoBehaviour && c) ((MonoBehaviour)c).Call("OnDestroy");
+				c.destroyed = true;
+			}
 			go.destroyed = true;
 			objects.Remove(go);
 		}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// The player's base: its forest.
+public class BaseLocation : MonoBehaviour {
+	public GameObject forestPrefab;
+
+	static BaseLocation instance;
+
+	void Awake() {
+		instance = this;
+	}
+
+	public static GameObject GetForestPrefab() {
+		return instance.forestPrefab;
+	}
+}

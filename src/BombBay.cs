@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BombBay : MonoBehaviour {
+	public int bombs;
+	public int maxBombs;
+}

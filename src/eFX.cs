@@ -1,0 +1,6 @@
+public enum eFX {
+	none,
+	planeGroundExplosion,
+	planeExplosion,
+	waterBigExplosion,
+}

@@ -1,0 +1,7 @@
+/// Rows of Squadron.aFormation.
+public enum eFormation {
+	line,
+	column,
+	vee,
+	box,
+}

@@ -1,0 +1,5 @@
+public enum eParty {
+	none,
+	friend,
+	enemy,
+}

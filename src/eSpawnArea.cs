@@ -1,0 +1,8 @@
+/// Spawn area types; num is "no area".
+public enum eSpawnArea {
+	town,
+	road,
+	water,
+	waterEnemy,
+	num,
+}

@@ -1,0 +1,6 @@
+public enum eTask {
+	none,
+	ignoreFriend,
+	destroyEnemy,
+	protectFriend,
+}

@@ -1,0 +1,5 @@
+public enum eTaskResult {
+	none,
+	completed,
+	failed,
+}

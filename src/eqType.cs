@@ -1,0 +1,37 @@
+/// <summary>
+/// Unit and structure types. TaskTemplate relies on the order: cruiser through convoyTanks are
+/// counted otherwise (big ships and convoys), and ourBase is the last of the counted types.
+/// </summary>
+public enum eqType {
+	fighter,
+	hBomber,
+	tBomber,
+	baloon,
+	truck,
+	tank,
+	static_aa,
+	vehicle_aa,
+	boat,
+	cutter,
+	destroyer,
+	cruiser,
+	carrier,
+	ship,
+	convoyAmmo,
+	convoyFuel,
+	convoyTanks,
+	train,
+	trainFuel,
+	trainAmmo,
+	trainTanks,
+	bridge,
+	refinery,
+	storage,
+	fuelTank,
+	factory,
+	airfield,
+	townAA,
+	headquaters,
+	coalMine,
+	ourBase,
+}
