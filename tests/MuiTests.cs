@@ -15,9 +15,14 @@ public class MuiTests {
 		effect.material = pressed;
 		effect.offset2 = new Vector3(0, -0.1f, 0);
 		Recorder rec = button.AddComponent<Recorder>();
+		GameObject sound = Host.Make("Sound");
+		AudioSource source = sound.AddComponent<AudioSource>();
+		AudioClip press = new AudioClip();
+		sound.AddComponent<MUI_Sound>().sounds = new[] { press };
 
 		Input.HostSetMouse(new Vector3(640, 360, 0), true);
 		EngineLoop.Frame(0.02f);
+		Assert.Same(press, source.clip);
 		Assert.Equal(0.95f, button.transform.localScale.x, 3);
 		Assert.Equal(-0.1f, button.transform.localPosition.y, 3);
 		Assert.Same(pressed, r.material);
@@ -156,12 +161,16 @@ public class MuiTests {
 
 		Transform hud = Host.Make("Hud").transform;
 		hud.localPosition = new Vector3(2, 0, 0);
-		Host.Make("Child", hud).transform.localPosition = new Vector3(1, 0, 0);
+		GameObject child = Host.Make("Child", hud);
+		child.transform.localPosition = new Vector3(1, 0, 0);
+		child.AddComponent<TextMesh>();
+		child.AddComponent<ControllerShortcutText>().shortcut = "LB";
 		SwitchInterfaceSides sides = Host.Make("Sides").AddComponent<SwitchInterfaceSides>();
 		sides.tran = new[] { hud };
 		Host.Frames(2);
 		Assert.Equal(-2f, hud.localPosition.x);
 		Assert.Equal(-1f, hud.GetChild(0).localPosition.x);
+		Assert.Equal("LB", child.GetComponent<TextMesh>().text);
 
 		MUI_data.Save();
 		MUI_data.Switch(eCheck.showRightSide);
@@ -319,12 +328,31 @@ public class MuiTests {
 		key.AddComponent<MUI_HideWhenKeyPresent>().keyID = "OfferSeen";
 		PlayerPrefs.SetInt("OfferSeen", 1);
 		Host.Make("Info").AddComponent<Rewired.UI.ControlMapper.ButtonInfo>();
+		GameObject corners = Host.Make("Corners");
+		corners.transform.localScale = new Vector3(4, 1, 1);
+		MeshFilter cf = corners.AddComponent<MeshFilter>();
+		corners.AddComponent<MUI_setup_SliceCorners>();
+		GameObject sides = Host.Make("Sides");
+		sides.transform.localScale = new Vector3(4, 1, 1);
+		sides.AddComponent<Renderer>().sharedMaterial = new Material();
+		sides.GetComponent<Renderer>().sharedMaterial.mainTexture = new Texture2D(256, 64);
+		MeshFilter sf = sides.AddComponent<MeshFilter>();
+		sides.AddComponent<MUI_setup_SliceSides>();
+		TextMesh area = Host.Make("Area").AddComponent<TextMesh>();
+		area.text = "a long line of text here";
+		area.fontSize = 20;
+		MUI_setup_TextArea fit = area.gameObject.AddComponent<MUI_setup_TextArea>();
+		fit.width = 12;
+		fit.height = 10;
 		Host.Make("Alpha").AddComponent<UI_Transparency>();
 		EngineLoop.Frame(0.02f);
 		Assert.Equal(0.125f, text.transform.localScale.x, 3);
 		Assert.Equal(1f, text.GetComponent<Renderer>().material.GetColor("_Color").r);
 		Assert.False(key.activeSelf);
 		Assert.Equal(0.8f, Shader.GetGlobalFloat("_buttonAlpha"));
+		Assert.Equal(-0.45f, cf.sharedMesh.vertices[1].x, 3);
+		Assert.Equal(-0.3f, sf.sharedMesh.vertices[1].x, 3);
+		Assert.Equal(0.5f, area.characterSize, 3);
 
 		MUI_AutoRotation1 rot = Host.Make("Rotation").AddComponent<MUI_AutoRotation1>();
 		Input.HostSetDeviceOrientation(DeviceOrientation.Portrait);
