@@ -291,7 +291,7 @@ namespace UnityEngine {
 		}
 	}
 
-	// Copies the serialized (public or [SerializeField]) fields of a component, pointing references inside the copied tree at the copies.
+	// Copies the serialized (public, not [NonSerialized]) fields of a component, pointing references inside the copied tree at the copies.
 	static class Serializer {
 		internal static void CopyFields(Object from, Object to, Dictionary<Object, Object> map) {
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
