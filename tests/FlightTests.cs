@@ -11,17 +11,9 @@ public class FlightTests {
 		return body;
 	}
 
-	static void Fresh() {
-		Host.NewScene();
-		PlayerPrefs.DeleteAll();
-		Player.Load();
-		Radio.Stop();
-		Host.Make("Radio").AddComponent<Radio>();
-	}
-
 	[Fact]
 	public void SquadTagsShowPlanesAndGiveOrders() {
-		Fresh();
+		Base.Fresh();
 		PlaneBody me = Plane("Es__Spitfire", eParty.friend, new Vector3(0, 100, 0));
 		PlaneBody wing = Plane("Eb__Blenheim", eParty.friend, new Vector3(0, 100, 6500));
 		wing.GetComponent<Hull>().damage = 0.3f;
@@ -184,7 +176,7 @@ public class FlightTests {
 
 	[Fact]
 	public void SquadronDeploysWavesInFormation() {
-		Fresh();
+		Base.Fresh();
 		GameObject prefab = Host.Make("Enemy");
 		prefab.AddComponent<Hull>().party = eParty.none;
 		prefab.AddComponent<AIPilot>();

@@ -43,10 +43,8 @@ namespace UnityEngine {
 		}
 
 		public static T Instantiate<T>(T original) where T : Object {
-			GameObject go = original as GameObject ?? ((Component)(Object)original).gameObject;
-			GameObject copy = GameObject.Clone(go, go.transform.position, go.transform.rotation);
-			if (original is GameObject) return (T)(Object)copy;
-			return (T)(Object)copy.components[go.components.IndexOf((Component)(Object)original)];
+			Transform t = (original as GameObject ?? ((Component)(Object)original).gameObject).transform;
+			return Instantiate(original, t.position, t.rotation);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {

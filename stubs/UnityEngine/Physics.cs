@@ -10,7 +10,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Collider collider { get; internal set; }
 	}
 
@@ -106,7 +105,7 @@ namespace UnityEngine {
 					float d = c.Intersect(ray, maxDistance);
 					if (d >= 0 && (best < 0 || d < best)) {
 						best = d;
-						hit = new RaycastHit { point = ray.origin + ray.direction * d, distance = d, collider = c };
+						hit = new RaycastHit { point = ray.origin + ray.direction * d, collider = c };
 					}
 				}
 			}

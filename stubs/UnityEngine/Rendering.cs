@@ -20,23 +20,28 @@ namespace UnityEngine {
 			}
 			set { shared = value; instanced = true; }
 		}
-		public Material sharedMaterial { get { return shared; } set { shared = value; instanced = false; } }
+		public Material sharedMaterial { get { return shared; } set { shared = value; sharedList = null; instanced = listInstanced = false; } }
 
 		Material[] sharedList;
+		bool listInstanced;
+		// The first read gives this renderer its own copies; later reads return the same copies.
 		public Material[] materials {
 			get {
-				Material[] list = sharedMaterials;
-				for (int i = 0; i < list.Length; i++) if (list[i]) list[i] = new Material(list[i]);
-				sharedMaterials = list;
-				return (Material[])list.Clone();
+				if (!listInstanced) {
+					Material[] list = sharedMaterials;
+					for (int i = 0; i < list.Length; i++) if (list[i]) list[i] = new Material(list[i]);
+					sharedMaterials = list;
+					listInstanced = true;
+				}
+				return (Material[])sharedList.Clone();
 			}
 		}
 		public Material[] sharedMaterials {
 			get { return sharedList != null ? (Material[])sharedList.Clone() : shared ? new Material[] { shared } : new Material[0]; }
-			set { sharedList = (Material[])value.Clone(); shared = value.Length > 0 ? value[0] : null; instanced = false; }
+			set { sharedList = (Material[])value.Clone(); shared = value.Length > 0 ? value[0] : null; instanced = listInstanced = false; }
 		}
 
-		internal override void OnCloned(Dictionary<Object, Object> map) { instanced = false; }
+		internal override void OnCloned(Dictionary<Object, Object> map) { instanced = listInstanced = false; }
 	}
 
 	public class Material : Object {
@@ -51,7 +56,6 @@ namespace UnityEngine {
 		public Vector2 mainTextureOffset { get { return Get<Vector2>("_MainTex_ST.offset"); } set { values["_MainTex_ST.offset"] = value; } }
 		public void SetTexture(string key, Texture t) { values[key] = t; }
 		public Texture GetTexture(string key) { return Get<Texture>(key); }
-		public void SetTextureScale(string key, Vector2 scale) { values[key + "_ST.scale"] = scale; }
 		public Vector2 GetTextureScale(string key) { object v; return values.TryGetValue(key + "_ST.scale", out v) ? (Vector2)v : new Vector2(1, 1); }
 		public void SetFloat(string key, float f) { values[key] = f; }
 		public float GetFloat(string key) { return Get<float>(key); }
@@ -131,8 +135,6 @@ namespace UnityEngine {
 			if (submesh >= submeshes.Count) subMeshCount = submesh + 1;
 			submeshes[submesh] = (int[])tris.Clone();
 		}
-
-		public int[] GetTriangles(int submesh) { return (int[])submeshes[submesh].Clone(); }
 
 		public void Clear() {
 			verts = new Vector3[0]; norms = new Vector3[0]; uvs = new Vector2[0]; uvs2 = new Vector2[0]; cols = new Color[0];
