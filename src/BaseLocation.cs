@@ -8,6 +8,7 @@ public class BaseLocation : MonoBehaviour {
 
 	void Awake() {
 		instance = this;
+		MissionGenerator.StartCounts();
 	}
 
 	public static GameObject GetForestPrefab() {

@@ -23,6 +23,15 @@ public class MissionGenerator : MonoBehaviour {
 	void Awake() {
 		instance = this;
 		enemyNation = enemy;
+		StartCounts();
+	}
+
+	/// At a scene's start the objectives still standing are the totals, and the forest is empty.
+	public static void StartCounts() {
+		Factory.max = Factory.count;
+		TrainSetup.maxCars = TrainSetup.currentCars;
+		ConvoySetup.maxCars = ConvoySetup.currentCars;
+		ForestGenerator.trees.Clear();
 	}
 
 	public static int GetPremiumMissionOrModeGoldReward() {

@@ -1,5 +1,16 @@
-/// The mission's train: cars left and cars at the start.
-public static class TrainSetup {
+using UnityEngine;
+
+/// A car of the mission's train: currentCars is how many are left, maxCars how many there were.
+public class TrainSetup : MonoBehaviour {
 	public static int currentCars;
 	public static int maxCars;
+
+	void Awake() {
+		currentCars++;
+		maxCars++;
+	}
+
+	void OnDestroy() {
+		currentCars--;
+	}
 }

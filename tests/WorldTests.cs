@@ -29,12 +29,15 @@ public class WorldTests {
 		Assert.Equal(eTaskResult.completed, destroy.GetResult(true));
 		Assert.Equal("", destroy.GetText());
 
-		TrainSetup.maxCars = 6;
-		TrainSetup.currentCars = 3;
+		GameObject[] cars = new GameObject[6];
+		for (int i = 0; i < 6; i++) cars[i] = Host.Make("Car" + i).AddComponent<TrainSetup>().gameObject;
+		for (int i = 0; i < 3; i++) Object.Destroy(cars[i]);
+		EngineLoop.Frame(0.02f);
 		Task protect = new Task { type = eTask.protectFriend, eType = eqType.train, train = true };
 		Assert.Equal("Protect train 3/6", protect.GetText());
 		Assert.Equal(eTaskResult.none, protect.GetResult(true));
-		TrainSetup.currentCars = 2;
+		Object.Destroy(cars[3]);
+		EngineLoop.Frame(0.02f);
 		Assert.Equal(eTaskResult.none, protect.GetResult(false));
 		Assert.Equal(eTaskResult.failed, protect.GetResult(true));
 		Assert.Equal("A unit you had to protect was lost.", protect.GetReason());
@@ -45,8 +48,14 @@ public class WorldTests {
 		Host.Frames(110);
 		Assert.Contains("Radio: missionFailedProtect", EngineLoop.Logged);
 
-		ConvoySetup.currentCars = 4;
-		Assert.Equal(4, new Task { convoy = true }.GetCount());
+		GameObject truck = Host.Make("Truck");
+		truck.AddComponent<ConvoySetup>();
+		Host.Make("Truck").AddComponent<ConvoySetup>();
+		Object.Destroy(truck);
+		EngineLoop.Frame(0.02f);
+		Task convoy = new Task { type = eTask.destroyEnemy, eType = eqType.convoyAmmo, convoy = true };
+		Assert.Equal("Destroy ammunition convoy 1/2", convoy.GetText());
+		Assert.Equal(eTaskResult.none, convoy.GetResult(true));
 		int bridges = Bridge.count, factories = Factory.count;
 		Host.Make("Bridge").AddComponent<Bridge>();
 		GameObject f = Host.Make("Factory");
@@ -57,6 +66,20 @@ public class WorldTests {
 		Object.Destroy(f);
 		EngineLoop.Frame(0.02f);
 		Assert.Equal(factories, new Task { factory = true }.GetCount());
+	}
+
+	[Fact]
+	public void EachMissionCountsItsOwnObjectivesAndTrees() {
+		for (int mission = 0; mission < 2; mission++) {
+			Host.NewScene();
+			Host.Make("Factory").AddComponent<Factory>();
+			Mission(eParty.enemy);
+			for (int i = 0; i < 2 + mission; i++) Host.Make("Factory").AddComponent<Factory>();
+			Host.Make("Tree").AddComponent<TownTree>();
+			EngineLoop.Frame(0.02f);
+		}
+		Assert.Equal(4, new Task { factory = true }.GetMax());
+		Assert.Single(ForestGenerator.trees);
 	}
 
 	[Fact]
