@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A plane's pilot AI: its orders (targets to attack, reload, home) as the squad tags give them.
-/// A reload flight lasts maxFlyReloadTime seconds and fills the weapons again.
+/// A reload flight lasts maxFlyReloadTime seconds and fills the bomb bay again.
 /// </summary>
 public class AIPilot : MonoBehaviour {
 	public static float maxFlyReloadTime = 60;

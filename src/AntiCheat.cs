@@ -2,10 +2,7 @@ using UnityEngine;
 
 /// Started once by StartApplication before the game's values are used.
 public static class AntiCheat {
-	public static bool initialized;
-
 	public static void Initialize() {
-		initialized = true;
 		Debug.Log("AntiCheat initialized");
 	}
 }

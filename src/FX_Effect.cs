@@ -4,7 +4,6 @@ using UnityEngine;
 public class FX_Effect : MonoBehaviour {
 	public float lifetime = 3;
 	public Vector3 velocity;
-	public eFX type;
 
 	float age;
 

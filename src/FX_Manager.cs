@@ -20,8 +20,9 @@ public class FX_Manager : MonoBehaviour {
 		GameObject prefab = instance && (int)type < instance.effects.Length ? instance.effects[(int)type] : null;
 		GameObject go = prefab ? (GameObject)Instantiate(prefab, position, Quaternion.identity) : new GameObject(type.ToString());
 		go.transform.position = position;
-		FX_Effect fx = go.GetComponent<FX_Effect>() ?? go.AddComponent<FX_Effect>();
-		fx.type = type;
+		FX_Effect fx = go.GetComponent<FX_Effect>();
+		if (fx == null)
+			fx = go.AddComponent<FX_Effect>();
 		fx.velocity = velocity;
 		return fx;
 	}

@@ -9,8 +9,14 @@ public class PlaneSmoke : MonoBehaviour {
 		transform.parent = wreck;
 	}
 
+	/// Run as the wreck's coroutine: the wait runs on the smoke's own object, as the wreck goes at once.
 	public IEnumerator Detatch() {
 		transform.parent = null;
+		StartCoroutine(Fade());
+		yield break;
+	}
+
+	IEnumerator Fade() {
 		yield return new WaitForSeconds(fadeTime);
 		Destroy(gameObject);
 	}

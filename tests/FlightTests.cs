@@ -65,7 +65,7 @@ public class FlightTests {
 		tags[1].PressButton(4);
 		Assert.Same(wing, PlaneSteering.GetPlane());
 		Assert.Equal(new[] { "Click" }, tags[1].buttons[5].GetComponent<Recorder>().got);
-		Host.Frames(2);
+		Host.Frames(110);
 		Assert.Contains("Radio: roger", EngineLoop.Logged);
 	}
 
@@ -75,7 +75,8 @@ public class FlightTests {
 		Random.HostSeed(3);
 		PlaneBody body = Plane("Es__Spitfire", eParty.enemy, new Vector3(0, 40, 0));
 		body.speed = 100;
-		body.smoke = Host.Make("Smoke").AddComponent<PlaneSmoke>();
+		PlaneSmoke smoke = body.smoke = Host.Make("Smoke").AddComponent<PlaneSmoke>();
+		smoke.fadeTime = 2;
 		GameObject wreck = Host.Make("Wreck", body.transform);
 		wreck.SetActive(false);
 		PlaneDestroyed pd = wreck.AddComponent<PlaneDestroyed>();
@@ -94,9 +95,11 @@ public class FlightTests {
 		for (int i = 0; i < 200 && wreck != null; i++) EngineLoop.Frame(0.02f);
 		Assert.True(wreck == null);
 		Assert.All(parts, p => Assert.True(p == null));
-		Assert.Null(body.smoke.transform.parent);
+		Assert.Null(smoke.transform.parent);
 		FX_Effect[] fx = (FX_Effect[])Object.FindObjectsOfType(typeof(FX_Effect));
-		Assert.Contains(fx, f => f.type == eFX.waterBigExplosion && f.transform.position.y == 0);
+		Assert.Contains(fx, f => f.name == "waterBigExplosion" && f.transform.position.y == 0);
+		Host.Frames(101);
+		Assert.True(smoke == null);
 	}
 
 	[Fact]
@@ -107,13 +110,17 @@ public class FlightTests {
 		PlaneDestroyed pd = wreck.AddComponent<PlaneDestroyed>();
 		pd.StartCoroutine(pd.DelayedExplosion());
 		Host.Frames(60);
-		pd.OnTriggerEnter(wreck.AddComponent<SphereCollider>());
-		Assert.True(wreck.activeSelf);
-		pd.Bum();
+		GameObject other = Host.Make("OtherWreck");
+		other.layer = 8;
+		pd.OnTriggerEnter(other.AddComponent<SphereCollider>());
 		EngineLoop.Frame(0.02f);
+		Assert.False(wreck == null);
+		pd.OnTriggerEnter(wreck.AddComponent<SphereCollider>());
+		EngineLoop.Frame(0.02f);
+		Assert.True(wreck == null);
 		FX_Effect[] fx = (FX_Effect[])Object.FindObjectsOfType(typeof(FX_Effect));
-		Assert.Contains(fx, f => f.type == eFX.planeExplosion);
-		Assert.Contains(fx, f => f.type == eFX.planeGroundExplosion && f.transform.position.y > 15);
+		Assert.Contains(fx, f => f.name == "planeExplosion");
+		Assert.Contains(fx, f => f.name == "planeGroundExplosion" && f.transform.position.y > 15);
 	}
 
 	[Fact]

@@ -162,6 +162,7 @@ public class ShopTests {
 		Assert.Equal("Call fighters", IAPSku.GetName("sku_warplanes_fighters_20", false));
 		Assert.Equal("Nations bank withdrawal", IAPSku.GetName("sku_warplanes_bank_withdraw"));
 		Assert.Equal("Mosquito", IAPSku.GetName(mosquito));
+		Assert.Equal("Large crate", IAPSku.GetName("sku_warplanes_pack_3"));
 		Assert.Equal("Premium mode, 1 year", IAPSku.GetName("sku_warplanes_premium_1y"));
 		Assert.Equal("Premium mode for 2 weeks: every mission pays 5 more gold.", IAPSku.GetDescription("SKU_warplanes_premium_14d", false));
 		Assert.Equal("Dornier Do 335 Pfeil with one crew member, and 2000 silver.", IAPSku.GetDescription("sku_warplanes_plane_ger_03", false));
