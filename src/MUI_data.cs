@@ -7,7 +7,7 @@ public static class MUI_data {
 	const string saveKey = "MUI_data";
 
 	static bool[] checks = new bool[System.Enum.GetValues(typeof(eCheck)).Length];
-	static float[] sliders = new float[System.Enum.GetValues(typeof(eSlider)).Length];
+	static float[] sliders = System.Array.ConvertAll(new float[System.Enum.GetValues(typeof(eSlider)).Length], v => 1f);
 
 	/// UI layout scale.
 	public static float scale = 1;

@@ -9,6 +9,8 @@ public class MenuPilots : MonoBehaviour {
 	public PilotInfoTag tagTemplate;
 	public int mode;
 	public float tagDistance = 1.2f;
+	/// How many tags the window shows; the scroll area covers the rest.
+	public int windowRows = 4;
 	public List<Pilot> recruits;
 	public GameObject backWindow;
 	public GameObject trainingWindow;
@@ -39,6 +41,8 @@ public class MenuPilots : MonoBehaviour {
 		}
 		template.SetActive(false);
 		MUI_Scroll scroll = GetComponentInChildren<MUI_Scroll>();
+		if (scroll)
+			scroll.SetSize(new Vector2(0, Mathf.Max(0, tags.Count - windowRows) * tagDistance));
 		if (resetScroll && scroll)
 			scroll.ResetScroll();
 	}

@@ -71,6 +71,11 @@ public class BaseTests {
 		Tags(menu)[0].Click();
 		Assert.Equal(2, Player.GetPilotsCount());
 		Assert.Equal(0, Player.GetGold());
+
+		MUI_Scroll scroll = Host.Make("Scroll", menu.transform).AddComponent<MUI_Scroll>();
+		for (int i = 0; i < 6; i++) menu.recruits.Add(new Pilot("R" + i, 0));
+		menu.UpdatePilotsList(false);
+		Assert.Equal(2 * menu.tagDistance, scroll.size.y, 3);
 	}
 
 	[Fact]

@@ -274,6 +274,37 @@ public class MuiTests {
 	}
 
 	[Fact]
+	public void ListsScrollWithinTheirRangeAndZoom() {
+		Host.NewScene();
+		Host.Input();
+		GameObject list = Host.Make("List");
+		GameObject tag = Host.Make("Tag", list.transform);
+		tag.AddComponent<BoxCollider>();
+		Recorder got = tag.AddComponent<Recorder>();
+		list.transform.localPosition = new Vector3(1.2f, 0, 0);
+		MUI_Scroll scroll = list.AddComponent<MUI_Scroll>();
+		list.AddComponent<MUI_zoom>();
+		scroll.SetSize(new Vector2(0, 3));
+		float[] pointer = { 0, 6, -4, 2 }, stands = { 0, 3, 0, 2 };
+		for (int i = 0; i < 4; i++) {
+			Input.HostSetMouse(new Vector3(Screen.width / 2f + 1.2f * Screen.height / 10f, Screen.height / 2f + pointer[i] * Screen.height / 10f, 0), true);
+			EngineLoop.Frame(0.02f);
+			Assert.Equal(stands[i], list.transform.localPosition.y, 3);
+		}
+		Input.HostSetMouse(Input.mousePosition, false);
+		EngineLoop.Frame(0.02f);
+		Assert.Empty(got.got);
+
+		Input.HostScroll(-5);
+		EngineLoop.Frame(0.02f);
+		Assert.Equal(new Vector3(0.6f, 1, 0), list.transform.localPosition);
+		scroll.ResetScroll();
+		Input.HostScroll(5);
+		EngineLoop.Frame(0.02f);
+		Assert.Equal(new Vector3(1.2f, 0, 0), list.transform.localPosition);
+	}
+
+	[Fact]
 	public void LayoutSetupComponents() {
 		Host.NewScene();
 		Screen.HostSetScreen(1280, 720, 96);
@@ -283,14 +314,6 @@ public class MuiTests {
 		anchor.AddComponent<MUI_setup_Anchor>();
 		Assert.Equal(4f, anchor.transform.localPosition.x, 3);
 		Assert.False(anchor.GetComponent<Renderer>().enabled);
-
-		GameObject zoom = Host.Make("Zoom");
-		MUI_Scroll scroll = zoom.AddComponent<MUI_Scroll>();
-		zoom.AddComponent<MUI_zoom>();
-		Input.HostScroll(2);
-		Host.Frames(2);
-		Assert.Equal(1.2f, zoom.transform.localScale.x, 3);
-		Assert.Equal(1.2f, scroll.zoom, 3);
 
 		GameObject pulse = Host.Make("Pulse");
 		pulse.AddComponent<Renderer>();
@@ -327,7 +350,6 @@ public class MuiTests {
 		GameObject key = Host.Make("Offer");
 		key.AddComponent<MUI_HideWhenKeyPresent>().keyID = "OfferSeen";
 		PlayerPrefs.SetInt("OfferSeen", 1);
-		Host.Make("Info").AddComponent<Rewired.UI.ControlMapper.ButtonInfo>();
 		GameObject corners = Host.Make("Corners");
 		corners.transform.localScale = new Vector3(4, 1, 1);
 		MeshFilter cf = corners.AddComponent<MeshFilter>();

@@ -39,6 +39,7 @@ namespace UnityEngine {
 		public static Vector2 mouseScrollDelta { get { return new Vector2(0, scrollNow); } }
 
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !keysBefore.Contains(key); }
+		public static bool GetMouseButton(int button) { return buttons[button]; }
 		public static bool GetMouseButtonDown(int button) { return buttons[button] && !buttonsBefore[button]; }
 		public static bool GetMouseButtonUp(int button) { return !buttons[button] && buttonsBefore[button]; }
 
