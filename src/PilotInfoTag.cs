@@ -12,6 +12,7 @@ public class PilotInfoTag : MonoBehaviour
     {
         // Bar spacing is taken from the first two bars, so at least two are needed.
         progressDx = progress[1].transform.localPosition.x - progress[0].transform.localPosition.x;
+        progressX = progress[0].transform.localPosition.x;
     }
 
     public void SetParentWnd(MenuPilots _parentWnd)
@@ -55,7 +56,7 @@ public class PilotInfoTag : MonoBehaviour
 
         int n = 0;
         // Skills are read from index 3 down to 0; bars of nonzero skills are packed from bar 0's
-        // position with no gaps.
+        // first position with no gaps.
         while(i-->0)
         {
             int v = pilot.skills[i];
@@ -69,7 +70,7 @@ public class PilotInfoTag : MonoBehaviour
 
                 Vector3 p1 = progress[i].transform.localPosition;
 
-                p1.x = progress[0].transform.localPosition.x + n*progressDx;
+                p1.x = progressX + n*progressDx;
 
                 progress[i].transform.localPosition = p1;
 
@@ -213,4 +214,5 @@ public class PilotInfoTag : MonoBehaviour
     MenuPilots parentWnd;
 
     private float progressDx;
+    private float progressX;
 }

@@ -128,6 +128,7 @@ public class BaseTests {
 		GameObject plane = Base.Plane("Eb__Blenheim", 100, ePilotSkill.fighterPilot, ePilotSkill.gunner, ePilotSkill.bombardier);
 		PlayerPlane pp = Base.Own("Eb__Blenheim");
 		Pilot a = new Pilot("A", 0), b = new Pilot("B", 1);
+		a.skills[0] = a.skills[1] = 1;
 		Player.AddPilot(a);
 		Player.AddPilot(b);
 		pp.SetPilot(1, 0);
@@ -155,6 +156,7 @@ public class BaseTests {
 		PilotInfoTag[] tags = Tags(menu);
 		Assert.Equal("Blenheim", tags[0].tmA.text);
 		tags[0].Click();
+		Assert.Equal(0.5f, tags[0].progress[0].transform.localPosition.x, 3);
 		Assert.Equal(0, pp.GetPilotID(2));
 		Assert.Equal(-1, pp.GetPilotID(1));
 		Assert.False(menu.gameObject.activeSelf);
