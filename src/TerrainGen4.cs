@@ -436,6 +436,7 @@ public class TerrainGen4 : MonoBehaviour {
 		if(iterations>20){
 			Debug.Log("Iterations>20 at "+t+" / "+tIndex);
 			BreakTriangle(t,vIndex);
+			vIndex++;
 			return;
 		}
 		int a=FindConnectedTriangle(t);
