@@ -40,8 +40,9 @@ public class TownVehicle : MonoBehaviour {
 			if (addFactory) {
 				obj.SendMessage("SetObjective", true);
 				obj.AddComponent<Factory>();
+			} else {
+				obj.SendMessage("SetObjective", false);
 			}
-			obj.SendMessage("SetObjective", false);
 			obj.SendMessage("DestroyRoadVechicle", SendMessageOptions.DontRequireReceiver);
 			obj.SendMessage("RestorePositionOnMission", SendMessageOptions.DontRequireReceiver);
 			// Check whenever it is a tank and should move on a track.

@@ -142,7 +142,7 @@ public class WorldTests {
 		Assert.True(spot == null);
 		Hull spawned = System.Array.Find((Hull[])Object.FindObjectsOfType(typeof(Hull)), h => h.GetComponent<TrackVehicle>() != null);
 		Assert.Equal(eParty.enemy, spawned.party);
-		Assert.False(spawned.isObjective);
+		Assert.True(spawned.isObjective);
 		Assert.NotNull(spawned.GetComponent<Factory>());
 		Assert.Same(track, spawned.GetComponent<TrackVehicle>().track);
 
