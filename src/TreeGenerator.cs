@@ -100,8 +100,8 @@ public class TreeGenerator : MonoBehaviour {
         leaf.ISL = Vector3.zero;
         Vector3 ISL = leaf.ISL;
 
-        // The integer Random.Range excludes its upper bound, giving 0 to 3.
-        ISL.x = Random.Range(0, 4); // Sprite index
+        // The integer Random.Range excludes its upper bound, giving 0 to sprites - 1.
+        ISL.x = Random.Range(0, sprites); // Sprite index
         ISL.y = Random.Range(leafScale.x, leafScale.y) * 0.1f; // Bitmap scale
         // Mathf.Lerp clamps, so dist at the shadow curve gives shadowValue, and dist at the light
         // curve or beyond gives 1.

@@ -254,6 +254,7 @@ public class WorldTests {
 		tg.Init();
 		Assert.Contains(EngineLoop.Logged, l => l.StartsWith("Leaves generated: "));
 		Assert.NotEmpty(tg.GetComponent<MeshFilter>().sharedMesh.vertices);
+		Assert.All(tg.GetComponent<MeshFilter>().sharedMesh.uv, uv => Assert.InRange(uv.x, 0f, 1f));
 
 		SplineCurve road = Host.Make("Road").AddComponent<SplineCurve>();
 		Transform[] pts = new Transform[3];
