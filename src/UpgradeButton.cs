@@ -39,12 +39,9 @@ public class UpgradeButton : MonoBehaviour {
 	}
 	
 	public void Update() {
-		// Repaints only when the player plane reference changes.
+		// Takes the new plane's parts and repaints only when the player plane reference changes.
 		if(playerPlane == PlayerPlanes.playerPlane)
 			return;
-		playerPlane = PlayerPlanes.playerPlane;
-		if(playerPlane == null)
-			return;
-		Print();
+		UpdatePlane();
 	}
 }

@@ -333,6 +333,16 @@ public class BaseTests {
 		Assert.False(win.buyButton.activeSelf);
 		buttons[0].UpdatePlane();
 		Assert.Equal(1f, buttons[0].GetComponent<Renderer>().material.GetColor("_Color").a, 3);
+
+		buttons[1].transform.parent = null;
+		GameObject blen = Base.Plane("Eb__Blenheim", 100, ePilotSkill.fighterPilot);
+		blen.GetComponent<PlaneBody>().cannon = blen.AddComponent<Cannon>();
+		PlayerPlanes.playerPlane = Base.Own("Eb__Blenheim");
+		PlayerPlanes.currentPlane = blen;
+		winGO.SetActive(false);
+		EngineLoop.Frame(0.02f);
+		buttons[1].Click();
+		Assert.True(winGO.activeSelf);
 	}
 
 	[Fact]
