@@ -125,6 +125,10 @@ public class ColorSetup : MonoBehaviour
 			instance.resolution = 1f;
 			instance.cam.targetTexture = null;
 			instance.cam.clearFlags = CameraClearFlags.Depth;
+			if (instance.cam2 != null)
+			{
+				instance.cam2.targetTexture = null;
+			}
 			instance.quad.SetActive(false);
 			if (renderTexture != null)
 			{

@@ -39,8 +39,8 @@ public class MUI_backButton : MonoBehaviour {
 				
 			}
 			if(backButton!=null){
-				if ( soundNum>-1 ) {
-					MUI_Sound.Play( soundNum );
+				if ( backButton.soundNum>-1 ) {
+					MUI_Sound.Play( backButton.soundNum );
 				}
 				backButton.gameObject.SendMessage( "Click" );
 			}

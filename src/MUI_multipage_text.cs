@@ -103,7 +103,7 @@ public class MUI_multipage_text : MonoBehaviour {
 			// A blank line at the top or bottom of a page is dropped.
 			if ((i == lineToShow  || i == (break_ind-1)) && IsEmpty(lines[i]))
 				continue;
-			if (i != lineToShow)
+			if (t.Length > 0)
 				t += '\n';
 		    
 			t += lines[i];

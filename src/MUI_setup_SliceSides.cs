@@ -13,8 +13,10 @@ public class MUI_setup_SliceSides : MonoBehaviour {
 	{
 		// texture import scale
 		Material m = GetComponent<Renderer>().sharedMaterial;
-		if (!m)
+		if (!m) {
 			Debug.Log("Missing material on obj: "+gameObject.name);
+			return;
+		}
 		Vector2 scale = m.GetTextureScale("_MainTex");
 		// rectScale turns the margin from a texture fraction into mesh width, combining tiling
 		// aspect, texel aspect and world scale.
