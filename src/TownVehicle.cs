@@ -37,11 +37,9 @@ public class TownVehicle : MonoBehaviour {
 		if (prefab != null) {
 			GameObject obj = Instantiate(prefab, transform.position, transform.rotation) as GameObject;
 			obj.SendMessage("SetParty", party);
+			obj.SendMessage("SetObjective", addFactory);
 			if (addFactory) {
-				obj.SendMessage("SetObjective", true);
 				obj.AddComponent<Factory>();
-			} else {
-				obj.SendMessage("SetObjective", false);
 			}
 			obj.SendMessage("DestroyRoadVechicle", SendMessageOptions.DontRequireReceiver);
 			obj.SendMessage("RestorePositionOnMission", SendMessageOptions.DontRequireReceiver);
