@@ -256,12 +256,11 @@ public class IAPSku
 	/// </summary>
 	public static eNation GetInAppPlaneNation(string sku)
 	{
-		IAPSkuItem iAPSkuItem = IAPSku.FindItem(sku);
+		IAPSkuItem item = FindItem(sku);
 		eNation result;
-		if (iAPSkuItem != null && iAPSkuItem.customValObj != null && iAPSkuItem.customValObj is IAPPlaneInfo)
+		if (item != null && item.customValObj is IAPPlaneInfo planeInfo)
 		{
-			IAPPlaneInfo iAPPlaneInfo = (IAPPlaneInfo)iAPSkuItem.customValObj;
-			result = iAPPlaneInfo.nation;
+			result = planeInfo.nation;
 		}
 		else
 		{
@@ -273,7 +272,7 @@ public class IAPSku
 
 	public static string GetName(string sku)
 	{
-		return IAPSku.GetName(sku, true);
+		return GetName(sku, true);
 	}
 
 	/// <summary>
@@ -282,16 +281,16 @@ public class IAPSku
 	/// </summary>
 	public static string GetName(string sku, bool inclCount)
 	{
-		string text = "tIAPName_" + sku;
+		string key = "tIAPName_" + sku;
 		string result;
-		if (Trl.Has(text))
+		if (Trl.Has(key))
 		{
-			result = Trl.Get(text, default(Trl.TrlReplace[]));
+			result = Trl.Get(key);
 		}
 		else
 		{
-			IAPSkuItem iAPSkuItem = IAPSku.FindItem(sku);
-			if (iAPSkuItem == null)
+			IAPSkuItem item = FindItem(sku);
+			if (item == null)
 			{
 				Debug.LogError(sku + " not found");
 				result = string.Empty;
@@ -301,21 +300,15 @@ public class IAPSku
 				// These comparisons work because every callback is a delegate to a static method,
 				// and such delegates compare equal when they share a method. Wrapping a callback
 				// in a lambda in the catalogue would make all these branches miss.
-				if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchaseGold))
+				if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchaseGold))
 				{
-					result = Trl.GetFormat("tIAPName_GoldFormat", new string[]
-					{
-						iAPSkuItem.customValInt.ToString()
-					});
+					result = Trl.GetFormat("tIAPName_GoldFormat", item.customValInt.ToString());
 				}
-				else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchasePlane))
+				else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchasePlane))
 				{
-					if (iAPSkuItem.customValObj != null && iAPSkuItem.customValObj is IAPPlaneInfo)
+					if (item.customValObj is IAPPlaneInfo planeInfo)
 					{
-						result = Trl.GetFormat("tIAPName_PlaneFormat", new string[]
-						{
-							PlayerPlane.GetNameShort(((IAPPlaneInfo)iAPSkuItem.customValObj).prefabID)
-						});
+						result = Trl.GetFormat("tIAPName_PlaneFormat", PlayerPlane.GetNameShort(planeInfo.prefabID));
 					}
 					else
 					{
@@ -323,77 +316,57 @@ public class IAPSku
 						result = sku;
 					}
 				}
-				else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchasePremiumMode))
+				else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchasePremiumMode))
 				{
-					string text2;
+					string period;
 					// Only 3, 14 and 365 days have a label. Any other premium length in the
 					// catalogue shows "[UNKNOWN]", here and in GetDescription.
-					if (iAPSkuItem.customValInt == 3)
+					if (item.customValInt == 3)
 					{
-						text2 = Trl.Get("tPM3days", default(Trl.TrlReplace[]));
+						period = Trl.Get("tPM3days");
 					}
-					else if (iAPSkuItem.customValInt == 14)
+					else if (item.customValInt == 14)
 					{
-						text2 = Trl.Get("tPM2weeks", default(Trl.TrlReplace[]));
+						period = Trl.Get("tPM2weeks");
 					}
-					else if (iAPSkuItem.customValInt == 365)
+					else if (item.customValInt == 365)
 					{
-						text2 = Trl.Get("tPM1year", default(Trl.TrlReplace[]));
+						period = Trl.Get("tPM1year");
 					}
 					else
 					{
-						text2 = "[UNKNOWN]";
+						period = "[UNKNOWN]";
 					}
-					result = Trl.GetFormat("tIAPName_PremiumModeFormat", new string[]
-					{
-						text2
-					});
+					result = Trl.GetFormat("tIAPName_PremiumModeFormat", period);
 				}
-				else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchaseBombers))
+				else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchaseBombers))
 				{
 					// With inclCount the count is part of the name, e.g. bombers_12 uses the count
 					// 12. Without it, all three bombers items share one name.
 					if (inclCount)
 					{
-						result = Trl.GetFormat("tIAPTokenNameMultipleCountFormat", new string[]
-						{
-							Premium.GetTokenName(41),
-							iAPSkuItem.customValInt.ToString()
-						});
+						result = Trl.GetFormat("tIAPTokenNameMultipleCountFormat", Premium.GetTokenName((int)eToken.callBombers), item.customValInt.ToString());
 					}
 					else
 					{
-						result = Trl.GetFormat("tIAPTokenNameFormat", new string[]
-						{
-							Premium.GetTokenName(41)
-						});
+						result = Trl.GetFormat("tIAPTokenNameFormat", Premium.GetTokenName((int)eToken.callBombers));
+					}
+				}
+				else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchaseFighters))
+				{
+					if (inclCount)
+					{
+						result = Trl.GetFormat("tIAPTokenNameMultipleCountFormat", Premium.GetTokenName((int)eToken.callFighters), item.customValInt.ToString());
+					}
+					else
+					{
+						result = Trl.GetFormat("tIAPTokenNameFormat", Premium.GetTokenName((int)eToken.callFighters));
 					}
 				}
 				else
 				{
-					if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchaseFighters))
-					{
-						if (inclCount)
-						{
-							result = Trl.GetFormat("tIAPTokenNameMultipleCountFormat", new string[]
-							{
-								Premium.GetTokenName(42),
-								iAPSkuItem.customValInt.ToString()
-							});
-						}
-						else
-						{
-							result = Trl.GetFormat("tIAPTokenNameFormat", new string[]
-							{
-								Premium.GetTokenName(42)
-							});
-						}
-					}
-					else
-					{
-						Debug.LogError("Unknown name for " + sku);
-						result = sku;
-					}
+					Debug.LogError("Unknown name for " + sku);
+					result = sku;
 				}
 			}
 		}
@@ -406,43 +379,32 @@ public class IAPSku
 	/// </summary>
 	public static string GetDescription(string sku, bool boostersTokensPreview)
 	{
-		IAPSkuItem iAPSkuItem = IAPSku.FindItem(sku);
+		IAPSkuItem item = FindItem(sku);
 		string result;
-		if (iAPSkuItem == null)
+		if (item == null)
 		{
 			Debug.LogError(sku + " not found");
 			result = string.Empty;
 		}
-		else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchaseGold))
+		else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchaseGold))
 		{
-			result = Trl.GetFormat("tIAPDesc_GoldFormat", new string[]
-			{
-				iAPSkuItem.customValInt.ToString()
-			});
+			result = Trl.GetFormat("tIAPDesc_GoldFormat", item.customValInt.ToString());
 		}
-		else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchasePlane))
+		else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchasePlane))
 		{
-			if (iAPSkuItem.customValObj != null && iAPSkuItem.customValObj is IAPPlaneInfo)
+			if (item.customValObj is IAPPlaneInfo planeInfo)
 			{
-				int pilotsCount = PlayerPlane.GetPilotsCount(((IAPPlaneInfo)iAPSkuItem.customValObj).prefabID);
+				int pilotsCount = PlayerPlane.GetPilotsCount(planeInfo.prefabID);
 				string format;
 				if (pilotsCount == 1)
 				{
-					format = Trl.Get("tIAPPlane_OneCrew", default(Trl.TrlReplace[]));
+					format = Trl.Get("tIAPPlane_OneCrew");
 				}
 				else
 				{
-					format = Trl.GetFormat("tIAPPlane_MultipleCrewFormat", new string[]
-					{
-						pilotsCount.ToString()
-					});
+					format = Trl.GetFormat("tIAPPlane_MultipleCrewFormat", pilotsCount.ToString());
 				}
-				result = Trl.GetFormat("tIAPDesc_PlaneFormat", new string[]
-				{
-					PlayerPlane.GetName(((IAPPlaneInfo)iAPSkuItem.customValObj).prefabID),
-					format,
-					((IAPPlaneInfo)iAPSkuItem.customValObj).addSilver.ToString()
-				});
+				result = Trl.GetFormat("tIAPDesc_PlaneFormat", PlayerPlane.GetName(planeInfo.prefabID), format, planeInfo.addSilver.ToString());
 			}
 			else
 			{
@@ -450,59 +412,51 @@ public class IAPSku
 				result = sku;
 			}
 		}
-		else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchasePremiumMode))
+		else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchasePremiumMode))
 		{
-			string t;
-			if (iAPSkuItem.customValInt == 3)
+			string period;
+			if (item.customValInt == 3)
 			{
-				t = Trl.Get("tPM3days", default(Trl.TrlReplace[]));
+				period = Trl.Get("tPM3days");
 			}
-			else if (iAPSkuItem.customValInt == 14)
+			else if (item.customValInt == 14)
 			{
-				t = Trl.Get("tPM2weeks", default(Trl.TrlReplace[]));
+				period = Trl.Get("tPM2weeks");
 			}
-			else if (iAPSkuItem.customValInt == 365)
+			else if (item.customValInt == 365)
 			{
-				t = Trl.Get("tPM1year", default(Trl.TrlReplace[]));
+				period = Trl.Get("tPM1year");
 			}
 			else
 			{
-				t = "[UNKNOWN]";
+				period = "[UNKNOWN]";
 			}
 			// The gold figure comes from the mission generator at call time, not from the item, so
 			// the text can change without a catalogue change.
-			int premiumMissionOrModeGoldReward = MissionGenerator.GetPremiumMissionOrModeGoldReward();
-			result = Trl.GetFormat("tIAPDesc_PremiumModeFormat", new string[]
-			{
-				t,
-				premiumMissionOrModeGoldReward.ToString()
-			});
+			result = Trl.GetFormat("tIAPDesc_PremiumModeFormat", period, MissionGenerator.GetPremiumMissionOrModeGoldReward().ToString());
 		}
-		else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchasePack))
+		else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchasePack))
 		{
-			int a = 0;
-			if (iAPSkuItem.customValObj != null && iAPSkuItem.customValObj is IAPBoostersTokensPack)
+			int exp = 0;
+			if (item.customValObj is IAPBoostersTokensPack pack)
 			{
-				a = ((IAPBoostersTokensPack)iAPSkuItem.customValObj).addExperiencePoints;
+				exp = pack.addExperiencePoints;
 			}
 			// Each crate needs its own "tIAPDesc_" + sku translation key, with one slot for the
 			// experience points.
-			result = Trl.GetFormat("tIAPDesc_" + sku, new string[]
-			{
-				a.ToString()
-			}) + ((!boostersTokensPreview) ? (" " + Trl.Get("tIAPDescr_pack_info", default(Trl.TrlReplace[]))) : string.Empty);
+			result = Trl.GetFormat("tIAPDesc_" + sku, exp.ToString()) + (!boostersTokensPreview ? " " + Trl.Get("tIAPDescr_pack_info") : string.Empty);
 		}
-		else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchaseWithdrawFromTheBank))
+		else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchaseWithdrawFromTheBank))
 		{
-			result = Trl.Get("tIAPDesc_" + sku, default(Trl.TrlReplace[]));
+			result = Trl.Get("tIAPDesc_" + sku);
 		}
-		else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchaseBombers))
+		else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchaseBombers))
 		{
-			result = Premium.GetTokenDescription(41);
+			result = Premium.GetTokenDescription((int)eToken.callBombers);
 		}
-		else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchaseFighters))
+		else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchaseFighters))
 		{
-			result = Premium.GetTokenDescription(42);
+			result = Premium.GetTokenDescription((int)eToken.callFighters);
 		}
 		else
 		{
@@ -525,25 +479,22 @@ public class IAPSku
 		}
 		else
 		{
-			IAPSkuItem iAPSkuItem = IAPSku.FindItem(sku);
-			if (iAPSkuItem == null)
+			IAPSkuItem item = FindItem(sku);
+			if (item == null)
 			{
 				Debug.LogError(sku + " not found");
 				result = string.Empty;
 			}
-			else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchasePack))
+			else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchasePack))
 			{
-				int a = 0;
-				if (iAPSkuItem.customValObj != null && iAPSkuItem.customValObj is IAPBoostersTokensPack)
+				int days = 0;
+				if (item.customValObj is IAPBoostersTokensPack pack)
 				{
 					// Integer division truncates to whole days: 10080 minutes gives 7, and any
 					// duration under 1440 minutes would show 0.
-					a = ((IAPBoostersTokensPack)iAPSkuItem.customValObj).boostersTimeMinutes / 1440;
+					days = pack.boostersTimeMinutes / 1440;
 				}
-				result = Trl.GetFormat("tIAPInfo_pack", new string[]
-				{
-					a.ToString()
-				});
+				result = Trl.GetFormat("tIAPInfo_pack", days.ToString());
 			}
 			else
 			{
@@ -555,15 +506,15 @@ public class IAPSku
 
 	public static bool IsPremiumModeSku(string sku)
 	{
-		IAPSkuItem iAPSkuItem = IAPSku.FindItem(sku);
+		IAPSkuItem item = FindItem(sku);
 		bool result;
-		if (iAPSkuItem == null)
+		if (item == null)
 		{
 			result = false;
 		}
 		else
 		{
-			result = (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchasePremiumMode));
+			result = item.purchaseItemCallback == new Action<IAPSkuItem>(PurchasePremiumMode);
 		}
 		return result;
 	}
@@ -575,23 +526,23 @@ public class IAPSku
 	/// </summary>
 	public static string GetMaterial(string sku)
 	{
-		IAPSkuItem iAPSkuItem = IAPSku.FindItem(sku);
+		IAPSkuItem item = FindItem(sku);
 		string result;
-		if (iAPSkuItem == null)
+		if (item == null)
 		{
 			result = string.Empty;
 		}
-		else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchaseBombers))
+		else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchaseBombers))
 		{
-			result = Premium.GetTokenMaterialPath(41);
+			result = Premium.GetTokenMaterialPath((int)eToken.callBombers);
 		}
-		else if (iAPSkuItem.purchaseItemCallback == new Action<IAPSkuItem>(IAPSku.PurchaseFighters))
+		else if (item.purchaseItemCallback == new Action<IAPSkuItem>(PurchaseFighters))
 		{
-			result = Premium.GetTokenMaterialPath(42);
+			result = Premium.GetTokenMaterialPath((int)eToken.callFighters);
 		}
 		else
 		{
-			result = iAPSkuItem.materialPath;
+			result = item.materialPath;
 		}
 		return result;
 	}
