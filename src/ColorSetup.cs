@@ -97,8 +97,7 @@ public class ColorSetup : MonoBehaviour
 				renderTexture.Release();
 				Object.Destroy(renderTexture);
 			}
-			float res = instance.resolution;
-            renderTexture = new RenderTexture((int)((float)Screen.width * res), (int)((float)Screen.height * res), 24);
+            renderTexture = new RenderTexture((int)(Screen.width * instance.resolution), (int)(Screen.height * instance.resolution), 24);
 			renderTexture.filterMode = FilterMode.Bilinear;
 			foreach (Material mat in materials)
 			{
@@ -117,7 +116,7 @@ public class ColorSetup : MonoBehaviour
 			size.y = 10f;
 			// The quad is 10 high and its width follows the aspect ratio, so 1920x1080 gives
 			// 17.78.
-			size.x = 10f * (float)Screen.width / (float)Screen.height;
+			size.x = 10f * Screen.width / Screen.height;
 			instance.quad.transform.localScale = size;
 		}
 		else
@@ -149,21 +148,15 @@ public class ColorSetup : MonoBehaviour
 		int y = Screen.height;
 		if (instance.resolution < 1f)
 		{
-			float resol = instance.resolution;
-			x = (int)((float)x * resol);
-			y = (int)((float)y * resol);
+			x = (int)(x * instance.resolution);
+			y = (int)(y * instance.resolution);
 		}
 		return string.Empty + x + "x" + y;
 	}
 
 	public void Update()
 	{
-		bool change = false;
 		if (currentSettingsChecksum != GetChangedSettingsChecksum())
-		{
-			change = true;
-		}
-		if (change)
 		{
 			Change();
 		}

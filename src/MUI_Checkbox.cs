@@ -12,7 +12,7 @@ public class MUI_Checkbox : MonoBehaviour {
 
     Renderer r;
 	void Awake () {
-		r=GetComponent< Renderer >() as Renderer;
+		r=GetComponent< Renderer >();
 	}
 
     void OnEnable() {

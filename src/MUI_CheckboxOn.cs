@@ -15,7 +15,7 @@ public class MUI_CheckboxOn : MonoBehaviour {
 	
 
 	void Awake () {
-		r=GetComponent< Renderer >() as Renderer;
+		r=GetComponent< Renderer >();
 	}
 
     void OnEnable() {

@@ -25,7 +25,7 @@ public class MUI_click_Effect : MonoBehaviour {
 
 	Renderer r;
 	void Awake () {
-        r = GetComponent< Renderer >() as Renderer;
+        r = GetComponent< Renderer >();
 		
 		// A non-uniform scaleMul on an object with a box or mesh collider and no Rigidbody adds a
 		// kinematic one without gravity.

@@ -66,7 +66,7 @@ public class PilotInfoTag : MonoBehaviour
                 progress[i].gameObject.SetActive(true);
 
                 // Opacity grows with skill level: 1 gives 0.2, 5 gives full.
-                progress[i].material.SetColor("_Color",new Color(0,1,0,(float)v*0.2f));
+                progress[i].material.SetColor("_Color",new Color(0,1,0,v*0.2f));
 
                 Vector3 p1 = progress[i].transform.localPosition;
 

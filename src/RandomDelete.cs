@@ -7,12 +7,12 @@ public class RandomDelete : MonoBehaviour
 	public void Awake()
 	{
 		int r = 100 - deleteChancePercent;
-		r = (int)((float)r * MissionGenerator.townAADeleteMul);
+		r = (int)(r * MissionGenerator.townAADeleteMul);
 		// A copy is kept with chance r percent. Default 50 with a multiplier of 0.8 gives r = 40,
 		// so 60% are destroyed.
 		if (Random.Range(0, 100) >= r)
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }

@@ -56,7 +56,7 @@ public class TerrainGen4 : MonoBehaviour {
 		else{
 			Instantiate(MissionGenerator.forestPrefab.transform);
 
-			Renderer rend = ( Renderer ) GetComponent<Renderer>( );
+			Renderer rend = GetComponent<Renderer>( );
 			Material[] mat=rend.materials;
 			Material[] matM=MissionGenerator.GetMissionMaterials();
 
