@@ -46,7 +46,7 @@ public class MUI_setup_SliceCorners : MonoBehaviour {
 
     	// A 4x4 grid stored row by row from top-left, index = row * 4 + col. u and v must stay
     	// below 0.5 or the inner columns and rows cross.
-    	Vector3[] verticesz = new Vector3[] {
+    	Vector3[] vertices = new Vector3[] {
         	// topleft     
 		    new Vector3(-0.5f, 0.5f, 0),    
 		    new Vector3(-0.5f + u, 0.5f, 0),  
@@ -70,7 +70,7 @@ public class MUI_setup_SliceCorners : MonoBehaviour {
 
 		      
     	};
-    	mesh.vertices = verticesz;
+    	mesh.vertices = vertices;
 		// uv coord
     	Vector2[] uv = new Vector2[] {
         	// topleft        
@@ -100,8 +100,8 @@ public class MUI_setup_SliceCorners : MonoBehaviour {
     	Vector2[] uv2 = new Vector2[16];
     	for (int i=0; i<16; i++) {
 	    	// Lightmap UVs follow size in units, divided by 5.
-	    	uv2[i].x = verticesz[i].x * scale.x / 5;
-	    	uv2[i].y = verticesz[i].y * scale.y / 5;
+	    	uv2[i].x = vertices[i].x * scale.x / 5;
+	    	uv2[i].y = vertices[i].y * scale.y / 5;
     	}
     	mesh.uv2 = uv2;
     	

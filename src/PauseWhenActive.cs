@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class PauseWhenActive : MonoBehaviour {
 
-    public PauseWhenActive()
-    {
-
-    }
-
     public void OnEnable()
     {
         PauseManager.SetTimeScale(0);

@@ -159,9 +159,9 @@ public class PilotInfoTag : MonoBehaviour
                 return;
             }
 
-            // Capacity is structures[2] times pilotsInBarrack; with 2 and 5, an eleventh pilot is
-            // refused.
-            if(Player.GetPilotsCount()>=Player.structures[2]*Player.pilotsInBarrack)
+            // Capacity is the barracks level times pilotsInBarrack; with 2 and 5, an eleventh pilot
+            // is refused.
+            if(Player.GetPilotsCount()>=Player.structures[(int)eBuilding.barracks]*Player.pilotsInBarrack)
             {
                 Radio.MessageBase("NotEnoughBarracks");
                 MessageBox.Show(Trl.Get("t_NotEnoughBarracks"));

@@ -11,11 +11,6 @@ public class PilotsInPlane : MonoBehaviour {
     public static int seat=0;
     public static ePilotSkill pilotType;
 
-    public PilotsInPlane()
-    {
-
-    }
-
     public void Awake()
     {
         icon.SetActive(false);

@@ -5,10 +5,6 @@ public class Decal
 {
     public int id;
 
-    public Decal()
-    {
-    }
-
     public void CopyFrom(Decal d)
     {
         id = d.id;

@@ -3,11 +3,6 @@ using System.Collections;
 
 public class PlaneShadowHangar : MonoBehaviour 
 {
-    public PlaneShadowHangar()
-    {
-
-    }
-
     public void Awake()
     {
         r = GetComponent<Renderer>();

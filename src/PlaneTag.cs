@@ -26,8 +26,7 @@ public class PlaneTag : MonoBehaviour
 		tn.text = pb.GetPlaneName();
 		if (isPlayer)
 		{
-			TextMesh tmesh = tn;
-			tmesh.text = tmesh.text + " " + Trl.Get("tActivePlane");
+			tn.text += " " + Trl.Get("tActivePlane");
 		}
 		if (isPlayer)
 		{
@@ -146,7 +145,7 @@ public class PlaneTag : MonoBehaviour
 	public void PressButton(int i)
 	{
 		// Orders are ignored unless there is an AIPilot and CanBePlayedByPlayer(true) holds.
-		if ((aiPilot == null) || !aiPilot.CanBePlayedByPlayer(true))
+		if (aiPilot == null || !aiPilot.CanBePlayedByPlayer(true))
 		{
 			return;
 		}

@@ -82,12 +82,12 @@ public class PlaneTagBase : MonoBehaviour
 			PlayerPlanes.instance.ResetIsShop();
 			PlayerPlanes.LoadPlane(prefab);
 			// Owned planes send Click three parents up, while shop planes send it two parents up.
-			base.transform.parent.parent.parent.SendMessage("Click");
+			transform.parent.parent.parent.SendMessage("Click");
 		}
 		else
 		{
 			PlayerPlanes.instance.StartPlaneShop(prefab);
-			base.transform.parent.parent.SendMessage("Click");
+			transform.parent.parent.SendMessage("Click");
 		}
 	}
 

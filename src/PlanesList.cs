@@ -9,11 +9,6 @@ public class PlanesList : MonoBehaviour
     private bool ready;
     private int stepsToBeReady;
 
-    public PlanesList()
-    {
-
-    }
-
     public void Start()
     {
         planeTag.SetActive(false);

@@ -30,8 +30,7 @@ public class ResourcesMenu : MonoBehaviour
 			// The commission line appears only when the percentage is positive.
 			if (Premium.bankNationsExchangeCommisionPercent > 0)
 			{
-				TextMesh textMesh = nationsBankDescription;
-				textMesh.text = textMesh.text + "\n" + Trl.GetFormat("tBankNationsGoldExchangeHelp2", Premium.bankNationsExchangeCommisionPercent.ToString());
+				nationsBankDescription.text += "\n" + Trl.GetFormat("tBankNationsGoldExchangeHelp2", Premium.bankNationsExchangeCommisionPercent.ToString());
 			}
 			nationsBankDescription.gameObject.SendMessage("TextChanged", SendMessageOptions.DontRequireReceiver);
 		}
