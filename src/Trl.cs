@@ -6,12 +6,6 @@ using UnityEngine;
 /// A missing key gives the key itself.
 /// </summary>
 public static class Trl {
-	/// Replaces a placeholder of a translated text by a value.
-	public struct TrlReplace {
-		public string from;
-		public string to;
-	}
-
 	static Dictionary<string, string> texts;
 
 	static Dictionary<string, string> Texts() {
@@ -31,13 +25,10 @@ public static class Trl {
 		return Texts().ContainsKey(key);
 	}
 
-	public static string Get(string key, params TrlReplace[] r) {
+	public static string Get(string key) {
 		string text;
 		if (!Texts().TryGetValue(key, out text))
 			text = key;
-		if (r != null)
-			foreach (TrlReplace rep in r)
-				text = text.Replace(rep.from, rep.to);
 		return text;
 	}
 
